@@ -1,0 +1,1 @@
+using UnityEngine.Events;public class AttackAllEnemiesEvent : UnityEvent<int> { }

@@ -1,0 +1,6 @@
+using UnityEngine;
+using UnityEngine.Events;
+/// <summary>
+/// Carries the targeted enemy object and an int amount.
+/// </summary>
+public class AttackTargetedEnemyEvent : UnityEvent<GameObject, int> { }

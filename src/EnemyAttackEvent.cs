@@ -1,0 +1,5 @@
+using UnityEngine.Events;
+/// <summary>
+/// Carries one int value for the enemy's attack.
+/// </summary>
+public class EnemyAttackEvent : UnityEvent<int> {}

@@ -1,0 +1,6 @@
+using UnityEngine;
+using UnityEngine.Events;
+/// <summary>
+/// Carries the GameObject of the enemy that died.
+/// </summary>
+public class EnemyDeathEvent : UnityEvent<GameObject> {}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// This component has no behaviour of its own.
+/// </summary>
+public class EnemySpawner : MonoBehaviour
+{
+    private void Start()
+    {
+    }
+}
