@@ -291,7 +291,7 @@ public class BattleManager : MonoBehaviour
             // CardGenerated.
             foreach (GameObject hand in handSlot.Hands)
             {
-                if (hand.GetComponent<Card>().Attribute == CardAttribute.fire)
+                if (hand.GetComponent<Card>().Attribute == SpellAttribute.fire)
                 {
                     BurnReflection burnReflection = hand.AddComponent<BurnReflection>();
                     burnReflection.SetInitial(values, round);

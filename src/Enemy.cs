@@ -270,7 +270,7 @@ public class Enemy : Characters, IDropHandler
            switch (debuff)
             {
                 case DebuffList.Burn:
-               this.gameObject.AddComponent<Burn>().SetIniital((int)debuffValues, debuffRound);
+               this.gameObject.AddComponent<Burn>().SetIniital(debuffRound, (int)debuffValues);
                break;
             }
         }

@@ -8,7 +8,7 @@ public class GameInitializer : MonoBehaviour
     private void Awake()
     {
         GameManager.Initialize();
-        ScreenUtils.Initialize();
+        CanvasUtils.Initialize();
         ConfigurationUtils.Initialize();
 
         SpellDatabase.Initialize();

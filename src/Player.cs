@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.Events;
 
 /// <summary>
 /// 玩家物件
@@ -257,6 +258,11 @@ public class Player : Characters, IDataPersistence
         {
             deck.AddCard(card.cardName);
         }
+    }
+
+    public void AddPlayerDeadListeners(UnityAction<Player> listener)
+    {
+        playerDeadEvent.AddListener(listener);
     }
 
     public void LoadData(GameData data)

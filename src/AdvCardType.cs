@@ -1,0 +1,4 @@
+public enum AdvCardType
+{
+    Battle, Event, Pool, Boss
+}

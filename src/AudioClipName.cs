@@ -1,0 +1,4 @@
+public enum AudioClipName
+{
+    UnderTheMoon, InTheDungeon, HappyDay, SomethingHappen, Battle, GameOver, EnemyDead, ClickStart, EnemyAttack, GetDamage
+}

@@ -1,0 +1,4 @@
+public enum CardNames
+{
+    BlastFireball, BreathOfSalamander, ChainBlast, ChainFireBall, DragonBreath, FireArror, Fireball, Firewall, GreatFireBall, Meteorite
+}

@@ -1,0 +1,4 @@
+public enum CardType
+{
+    Attack, Buff, Debuff, Healing
+}

@@ -1,0 +1,4 @@
+public enum ManaBurstedEffect
+{
+    IncreaseDamageByMultiply, AddDamage
+}

@@ -1,0 +1,4 @@
+public enum MenuName
+{
+    Battle, Adventure, Pool, Event, DeckForm, Main, Victory
+}

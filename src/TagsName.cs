@@ -1,0 +1,4 @@
+public enum TagsName
+{
+    Untagged, Player, MainCamera, LevelLoader, Enemies, GameManager
+}
