@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using TMPro;
 using UnityEngine;
 using UnityEngine.Events;
@@ -11,6 +12,8 @@ namespace Example
     {
         public static GameObject PlayerPrefab { get; private set; }
         public static GameObject InstructionPrefab { get; private set; }
+        public static GameObject SpellArea { get; private set; }
+        private static readonly Dictionary<string, Sprite> sprites = new Dictionary<string, Sprite>();
 
         public static void Build()
         {
@@ -23,7 +26,7 @@ namespace Example
             PlayerPrefab.tag = "Player";
             PlayerPrefab.GetComponent<Player>().Set("maxHP", 50).Set("maxMP", 0);
 
-            InstructionPrefab = Engine.Asset("Instruction", typeof(Instruction));
+            InstructionPrefab = Engine.Asset("Instruction", typeof(RectTransform), typeof(Instruction));
             Instruction instruction = InstructionPrefab.GetComponent<Instruction>();
             instruction.Set("pages", new System.Collections.Generic.List<GameObject>
             {
@@ -34,6 +37,37 @@ namespace Example
             instruction.Set("leftPointer", Clickable("Left", InstructionPrefab, instruction.GoToPreviousPage));
             instruction.Set("rightPointer", Clickable("Right", InstructionPrefab, instruction.GoToNextPage));
             Clickable("Close", InstructionPrefab, instruction.Close);
+
+            Resources.Register("Materials/GlowAppear", new Material { name = "GlowAppear" });
+            foreach (CardNames spell in Enum.GetValues(typeof(CardNames)))
+            {
+                SpellCard(spell);
+            }
+            SpellArea = Engine.Asset("SpellArea", typeof(RectTransform), typeof(Image));
+        }
+
+        /// <summary>A blank placeholder sprite, named after what it stands for.</summary>
+        public static Sprite Sprite(string name)
+        {
+            if (!sprites.TryGetValue(name, out Sprite sprite) || sprite == null) sprites[name] = sprite = new Sprite { name = name };
+            return sprite;
+        }
+
+        private static void SpellCard(CardNames spell)
+        {
+            ScriptableCard data = Resources.Load<ScriptableCard>("ScriptableObjects/Fire/" + spell);
+            data.cardSprite = Sprite(spell.ToString());
+            data.backgroundSprite = Sprite("CardBackground");
+            data.backgroundSpriteManaBursted = Sprite("CardBackgroundBursted");
+            GameObject card = Engine.Asset(spell.ToString(), typeof(RectTransform), typeof(CanvasGroup), typeof(Card));
+            ((RectTransform)card.transform).sizeDelta = new Vector2(100, 140);
+            card.GetComponent<Card>().Set("scriptableCard", data);
+            Resources.Register("Prefabs/SpellCard/Fire/" + spell, card);
+            UI("Background", card, typeof(Image));
+            UI("SpellImage", card, typeof(Image));
+            Text("Title", card, "");
+            Text("Description", card, "");
+            Text("Text", UI("Mana", card), "");
         }
 
         /// <summary>A UI object under parent, with these components.</summary>

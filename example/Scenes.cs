@@ -1,3 +1,5 @@
+using System;
+using TMPro;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -11,6 +13,7 @@ namespace Example
         public static void Register()
         {
             SceneManager.AddBuilder("StartMenu", StartMenu);
+            SceneManager.AddBuilder("ChoosingMagic", ChoosingMagic);
         }
 
         /// <summary>Main Camera, GameAudioSource and Canvas, then the PlayerSpawner; returns the Canvas.</summary>
@@ -54,6 +57,53 @@ namespace Example
             OnClick(continueBtn.gameObject, continueBtn.Clicking);
             SoundButton(canvas);
             InstructionBtn(canvas);
+        }
+    
+        private static GameObject Card(CardNames spell) => Resources.Load<GameObject>("Prefabs/SpellCard/Fire/" + spell);
+
+        private static void ManaSlot(GameObject canvas) => Text("RemainText", UI("ManaSlot", canvas, typeof(ManaSlot)), "");
+
+        private static ManaBurstBtn ManaBurstBtn(GameObject canvas)
+        {
+            ManaBurstBtn burst = UI("ManaBurstBtn", canvas, typeof(Image), typeof(ManaBurstBtn)).GetComponent<ManaBurstBtn>()
+                .Set("unSelectedSprite", Sprite("ManaBurst")).Set("selectedSprite", Sprite("ManaBurstSelected"));
+            burst.GetComponent<Image>().sprite = Sprite("ManaBurst");
+            OnClick(burst.gameObject, burst.ChangingSelected);
+            return burst;
+        }
+
+        private static void ChoosingMagic()
+        {
+            GameObject canvas = Common(AudioClipName.HappyDay);
+            ManaSlot(canvas);
+            ManaBurstBtn(canvas);
+
+            LeftPage left = With<LeftPage>("LeftPage", canvas).Set("cardToDisplay", Card(CardNames.Fireball));
+            GameObject unlock = Clickable("UnlockBtn", left.gameObject, left.UnlockSpell);
+            GameObject buttons = UI("BtnSet", left.gameObject);
+            Clickable("AddBtn", buttons, left.AddSpellBtnClicked);
+            Clickable("MinusBtn", buttons, left.MinusSpellBtnClicked);
+            left.Set("unlockBtn", unlock).Set("btnSet", buttons).Set("unlockCostText", Text("UnlockCost", unlock, ""));
+
+            GameObject right = UI("RightPage", canvas);
+            foreach (CardNames spell in Enum.GetValues(typeof(CardNames)))
+            {
+                ChoosingButton choosing = UI(spell.ToString(), right, typeof(Image), typeof(ChoosingButton)).GetComponent<ChoosingButton>()
+                    .Set("spellPrefab", Card(spell));
+                choosing.GetComponent<Image>().sprite = Sprite(spell.ToString());
+                OnClick(choosing.gameObject, choosing.OnClick);
+            }
+
+            SelectedSlot slot = With<SelectedSlot>("SelectedSlot", canvas).Set("spellAreaPrefab", SpellArea).Set("transparent", Sprite("Transparent"));
+            slot.Set("deckCostText", Text("DeckCost", slot.gameObject, ""));
+            Clickable("ConfirmBtn", slot.gameObject, slot.ConfirmBtnClick);
+            AddLimitBtn addLimit = With<AddLimitBtn>("AddLimitBtn", slot.gameObject).Set("slot", slot);
+            OnClick(addLimit.gameObject, slot.AddLimitBtnClick);
+
+            Tooltip tooltip = With<Tooltip>("Tooltip", canvas)
+                .Set("uiCamera", GameObject.Find("Main Camera").GetComponent<Camera>()).Set("canvasRect", (RectTransform)canvas.transform);
+            UI("Background", tooltip.gameObject);
+            ((RectTransform)Text("Text", tooltip.gameObject, "").transform).sizeDelta = new Vector2(200, 20);
         }
     }
 }

@@ -1,4 +1,3 @@
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -19,11 +18,8 @@ public class StartMenuTests
         Assert.Null(Play.Find("Page1"));
         Assert.NotNull(Play.Find("Page2"));
 
-        StringWriter errors = new StringWriter();
-        System.Console.SetError(errors);
         Play.Do("click StartBtn");
-        System.Console.SetError(new StreamWriter(System.Console.OpenStandardError()) { AutoFlush = true });
         Assert.Contains("sound: ClickStart", Example.Host.Screen());
-        Assert.Contains("ChoosingMagic", errors.ToString());
+        Assert.Equal("ChoosingMagic", Play.Scene);
     }
 }
