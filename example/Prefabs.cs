@@ -13,6 +13,9 @@ namespace Example
         public static GameObject PlayerPrefab { get; private set; }
         public static GameObject InstructionPrefab { get; private set; }
         public static GameObject SpellArea { get; private set; }
+        public static GameObject ErrorPoolPrefab { get; private set; }
+        public static GameObject SpringPrefab { get; private set; }
+        public static Dictionary<AdvCardType, GameObject> PathCards { get; } = new Dictionary<AdvCardType, GameObject>();
         private static readonly Dictionary<string, Sprite> sprites = new Dictionary<string, Sprite>();
 
         public static void Build()
@@ -44,6 +47,78 @@ namespace Example
                 SpellCard(spell);
             }
             SpellArea = Engine.Asset("SpellArea", typeof(RectTransform), typeof(Image));
+            PathCard<Advantage_Battle>("BattleCard", AdvCardType.Battle);
+            PathCard<Advantage_Event>("EventCard", AdvCardType.Event);
+            PathCard<Advantage_Pool>("PoolCard", AdvCardType.Pool);
+            PathCard<Advantage_Boss>("BossCard", AdvCardType.Boss);
+
+            Enemy("Prefabs/Enemy/Lv1/Slime", 12, 3, 3, 20, 5);
+            Enemy("Prefabs/Enemy/Lv1/Goblin", 18, 5, 4, 30, 8);
+            Enemy("Prefabs/Enemy/boss/Lv1/Dragon", 60, 10, 3, 100, 50);
+            GameObject damage = Engine.Asset("DamagedValues", typeof(RectTransform), typeof(TextMeshProUGUI), typeof(DamagedValues));
+            Resources.Register("Prefabs/DamagedValues", damage);
+
+            GameObject battleEnd = Engine.Asset("BattleEndPopUp", typeof(RectTransform), typeof(BattleEndPopUp));
+            Resources.Register("Prefabs/BattleEndPopUp", battleEnd);
+            Text("Mana", battleEnd, "");
+            Text("ItemList", battleEnd, "");
+            Clickable("ConfirmBtn", battleEnd, battleEnd.GetComponent<BattleEndPopUp>().ClickConfirm);
+
+            GameObject loss = Engine.Asset("LossPopUp", typeof(RectTransform), typeof(LossPopUp));
+            Resources.Register("Prefabs/LossPopUp", loss);
+            UI("Image", loss, typeof(Image)).GetComponent<Image>().sprite = Sprite("GameOver");
+            Text("Text", loss, "You have fallen. The save is gone.");
+            Clickable("Button", loss, loss.GetComponent<LossPopUp>().Loss);
+
+            ErrorPoolPrefab = Engine.Asset("ErrorPoolEvent", typeof(RectTransform), typeof(Canvas), typeof(ErrorPoolEvent), typeof(ButtonSelector));
+            ErrorPoolEvent errorPool = ErrorPoolPrefab.GetComponent<ErrorPoolEvent>();
+            ButtonSelector selector = ErrorPoolPrefab.GetComponent<ButtonSelector>();
+            errorPool.Set("currentEventTemp", Resources.Load<EventTemp>("Events/ErrorPool")).Set("textArea", Text("Text", ErrorPoolPrefab, ""));
+            GameObject analyze = UI("AnalyzeArea", ErrorPoolPrefab);
+            errorPool.Set("analyzeArea", analyze).Set("detailBtn", Clickable("DetailBtn", analyze, errorPool.OnClickAnalyze).GetComponent<Button>())
+                .Set("requiredManaText", Text("RequiredMana", analyze, ""));
+            GameObject selection = UI("Selection", ErrorPoolPrefab);
+            OnClick(Clickable("EndureBtn", selection, errorPool.GetDamage), selector.ButtonDisable);
+            OnClick(Clickable("AbsorbBtn", selection, errorPool.TurnHealthToMP), selector.ButtonDisable);
+            Clickable("LeaveBtn", UI("Confirm", ErrorPoolPrefab), errorPool.Leaving);
+
+            SpringPrefab = Engine.Asset("SpringEvent", typeof(RectTransform), typeof(Canvas), typeof(ButtonSelector));
+            TextMeshProUGUI text = Text("Text", SpringPrefab, "A clear spring glows in the dark. Something big sleeps beside it.");
+            selection = UI("Selection", SpringPrefab);
+            TouchBtn touch = With<TouchBtn>("TouchBtn", selection).Set("text", text);
+            OnClick(touch.gameObject, touch.Clicking);
+            OnClick(touch.gameObject, SpringPrefab.GetComponent<ButtonSelector>().ButtonDisable);
+            GoToBattle fight = With<GoToBattle>("FightBtn", selection);
+            OnClick(fight.gameObject, fight.GoBattle);
+            OKBtn ok = With<OKBtn>("OKBtn", UI("Confirm", SpringPrefab));
+            OnClick(ok.gameObject, ok.Clicking);
+        }
+
+        private static void Enemy(string path, int hp, int mp, int attackPerRound, int mana, int exp)
+        {
+            string name = path.Substring(path.LastIndexOf('/') + 1);
+            GameObject enemy = Engine.Asset(name, typeof(RectTransform), typeof(Image), typeof(Enemy), typeof(Animator));
+            enemy.tag = "Enemies";
+            ((RectTransform)enemy.transform).sizeDelta = new Vector2(120, 120);
+            enemy.GetComponent<Image>().sprite = Sprite(name);
+            enemy.GetComponent<Enemy>().Set("maxHP", hp).Set("maxMP", mp).Set("attackPerRound", attackPerRound).Set("mana", mana).Set("exp", exp);
+            enemy.GetComponent<Animator>().behaviours.AddRange(new StateMachineBehaviour[]
+            {
+                ScriptableObject.CreateInstance<StateRandom>(), ScriptableObject.CreateInstance<StateRandomOffset>(),
+            });
+            Text("Life", enemy, "");
+            Text("AttackTurnLeft", UI("AttackTurnImage", enemy, typeof(Image)), "");
+            Text("AttackValueText", UI("AttackValueImage", enemy, typeof(Image)), "");
+            Resources.Register(path, enemy);
+        }
+
+        private static void PathCard<T>(string name, AdvCardType type) where T : AdvantageCard
+        {
+            GameObject card = Engine.Asset(name, typeof(RectTransform), typeof(Image), typeof(T));
+            ((RectTransform)card.transform).sizeDelta = new Vector2(140, 200);
+            card.GetComponent<Image>().sprite = Sprite(name);
+            OnClick(card, card.GetComponent<T>().Set("enlargeFactor", 1.5f).Set("type", type).Clicking);
+            PathCards[type] = card;
         }
 
         /// <summary>A blank placeholder sprite, named after what it stands for.</summary>

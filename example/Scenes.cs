@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using TMPro;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -14,6 +15,11 @@ namespace Example
         {
             SceneManager.AddBuilder("StartMenu", StartMenu);
             SceneManager.AddBuilder("ChoosingMagic", ChoosingMagic);
+            SceneManager.AddBuilder("Adventure", Adventure);
+            SceneManager.AddBuilder("Battle", Battle);
+            SceneManager.AddBuilder("Victory", Victory);
+            SceneManager.AddBuilder("Event", Event);
+            SceneManager.AddBuilder("Pool", Pool);
         }
 
         /// <summary>Main Camera, GameAudioSource and Canvas, then the PlayerSpawner; returns the Canvas.</summary>
@@ -61,7 +67,12 @@ namespace Example
     
         private static GameObject Card(CardNames spell) => Resources.Load<GameObject>("Prefabs/SpellCard/Fire/" + spell);
 
-        private static void ManaSlot(GameObject canvas) => Text("RemainText", UI("ManaSlot", canvas, typeof(ManaSlot)), "");
+        private static ManaSlot ManaSlot(GameObject canvas)
+        {
+            ManaSlot mana = With<ManaSlot>("ManaSlot", canvas);
+            Text("RemainText", mana.gameObject, "");
+            return mana;
+        }
 
         private static ManaBurstBtn ManaBurstBtn(GameObject canvas)
         {
@@ -104,6 +115,116 @@ namespace Example
                 .Set("uiCamera", GameObject.Find("Main Camera").GetComponent<Camera>()).Set("canvasRect", (RectTransform)canvas.transform);
             UI("Background", tooltip.gameObject);
             ((RectTransform)Text("Text", tooltip.gameObject, "").transform).sizeDelta = new Vector2(200, 20);
+        }
+    
+        private static LevelLoader.LoaderWithAnimator Transition(string name, GameObject loader, params Type[] components)
+        {
+            GameObject go = UI(name, loader, components);
+            return new LevelLoader.LoaderWithAnimator { gameObject = go, animator = go.AddComponent<Animator>() };
+        }
+
+        private static void Adventure()
+        {
+            GameObject canvas = Common(AudioClipName.InTheDungeon);
+            new GameObject("SavingOnLoaded", typeof(SavingOnLoaded));
+            LevelLoader loader = new GameObject("LevelLoader", typeof(LevelLoader)).GetComponent<LevelLoader>();
+            loader.tag = "LevelLoader";
+            LevelLoader.LoaderWithAnimator crossfade = Transition("Crossfade", loader.gameObject);
+            LevelLoader.LoaderWithAnimator circleWipe = Transition("CircleWipe", loader.gameObject, typeof(Image), typeof(Timer), typeof(CircleAnimation));
+            CircleAnimation circle = circleWipe.gameObject.GetComponent<CircleAnimation>()
+                .Set("background", circleWipe.gameObject.GetComponent<Image>()).Set("timer", circleWipe.gameObject.GetComponent<Timer>());
+            circle.Duration = loader.transitionTime;
+            circleWipe.animator.onTrigger.AddListener(circle.Run);
+            loader.Set("crossfade", crossfade).Set("circleWipe", circleWipe).Set("circlefade", Transition("Circlefade", loader.gameObject));
+            loader.transition = crossfade.animator;
+
+            UI("Background", canvas, typeof(Image), typeof(Background)).GetComponent<Image>().sprite = Sprite("Dungeon");
+            Text("StageText", canvas, "").gameObject.AddComponent<StageText>();
+            With<AdvantageCardRandom>("AdvantageCards", canvas)
+                .Set("advCardTypeNPercents", new List<AdvantageCardRandom.AdvCardTypeNPercent>
+                {
+                    new AdvantageCardRandom.AdvCardTypeNPercent { card = PathCards[AdvCardType.Battle], percentage = 60, type = AdvCardType.Battle },
+                    new AdvantageCardRandom.AdvCardTypeNPercent { card = PathCards[AdvCardType.Event], percentage = 25, type = AdvCardType.Event },
+                    new AdvantageCardRandom.AdvCardTypeNPercent { card = PathCards[AdvCardType.Pool], percentage = 15, type = AdvCardType.Pool },
+                })
+                .Set("bossCard", PathCards[AdvCardType.Boss]);
+            OpenSpellBookBtn spellBook = With<OpenSpellBookBtn>("OpenSpellBookBtn", canvas).Set("levelLoader", loader);
+            OnClick(spellBook.gameObject, spellBook.Clicked);
+            InstructionBtn(canvas);
+            GameObject tutorialBtn = UI("TutorialBtn", canvas);
+            Tutorial tutorial = With<Tutorial>("Tutorial", canvas);
+            Text("Text", tutorial.gameObject, "Pick a path card to go on. Open the spell book to change your deck.");
+            OnClick(tutorialBtn, tutorial.OpenTutorial);
+
+            StoryPopup story = With<StoryPopup>("StoryPopup", canvas);
+            story.Set("text", Text("Text", story.gameObject, ""));
+            story.StageWithTextList = new List<StoryPopup.StageWithText>
+            {
+                new StoryPopup.StageWithText { Stage = 1, Text = "The dungeon gate opens. Choose a path, young fire mage." },
+                new StoryPopup.StageWithText { Stage = 10, Text = "A dragon waits behind the last door." },
+            };
+            Clickable("CloseBtn", story.gameObject, story.CloseThePopup);
+            SoundButton(canvas);
+        }
+    
+        private static void Battle()
+        {
+            GameObject canvas = Common(AudioClipName.Battle);
+            new GameObject("BattleInitialize", typeof(BattleInitialize));
+            UI("Background", canvas, typeof(Image), typeof(Background)).GetComponent<Image>().sprite = Sprite("BattleField");
+            BattleManager manager = With<BattleManager>("BattleManager", canvas);
+            HandSlot hand = With<HandSlot>("HandSlot", canvas);
+            ((RectTransform)hand.transform).sizeDelta = new Vector2(600, 150);
+            hand.transform.localPosition = new Vector3(0, -180);
+            DeckSlot deck = With<DeckSlot>("DeckSlot", canvas);
+            Text("RemainText", deck.gameObject, "");
+            HealthBar health = UI("HealthBar", canvas, typeof(Slider)).AddComponent<HealthBar>();
+            Text("HealthText", health.gameObject, "");
+            ManaSlot mana = ManaSlot(canvas);
+            ManaBurstBtn burst = ManaBurstBtn(canvas);
+            PlayerBuffArea buffs = With<PlayerBuffArea>("PlayerBuffArea", canvas)
+                .Set("transparentSprite", Sprite("Transparent")).Set("burnReflectionSprite", Sprite("BurnReflection"));
+            List<Image> icons = new List<Image>();
+            for (int i = 0; i < 3; i++)
+            {
+                icons.Add(With<Image>("Buff" + i, buffs.gameObject));
+                icons[i].sprite = Sprite("Transparent");
+            }
+            buffs.Set("buffImage", icons);
+            manager.Set("canvas", canvas.GetComponent<Canvas>()).Set("handSlot", hand).Set("deckSlot", deck).Set("healthBar", health)
+                .Set("manaSlot", mana).Set("manaBurstBtn", burst).Set("playerBuffArea", buffs);
+            GameObject fade = UI("LoadingFade", canvas, typeof(Image), typeof(Timer), typeof(LoadingFade));
+            fade.GetComponent<Image>().color = new Color(0, 0, 0);
+            fade.GetComponent<LoadingFade>().Set("image", fade.GetComponent<Image>()).Set("timer", fade.GetComponent<Timer>());
+        }
+
+        private static void Victory()
+        {
+            GameObject canvas = Common(AudioClipName.HappyDay, spawner: false);
+            new GameObject("DeleteData", typeof(DeleteData));
+            Text("Text", canvas, "The dragon is slain and the dungeon is cleared: you win!");
+        }
+    
+        private static void Event()
+        {
+            Common(AudioClipName.SomethingHappen);
+            new GameObject("EventInitialize", typeof(EventInitialize)).GetComponent<EventInitialize>()
+                .Set("events", new List<GameObject> { ErrorPoolPrefab, SpringPrefab });
+        }
+
+        private static void Pool()
+        {
+            GameObject canvas = Common(AudioClipName.HappyDay);
+            ButtonSelector pool = With<ButtonSelector>("Pool", canvas);
+            GameObject selection = UI("Selection", pool.gameObject);
+            TextMeshProUGUI result = Text("ResultText", pool.gameObject, "A pool of light: drink to heal, or draw on its mana.");
+            foreach (PlayerReactedBtn button in new PlayerReactedBtn[] { With<HealButton>("HealBtn", selection), With<ManaButton>("ManaBtn", selection) })
+            {
+                OnClick(button.Set("text", result).gameObject, button.Clicking);
+                OnClick(button.gameObject, pool.ButtonDisable);
+            }
+            OKBtn ok = With<OKBtn>("OKBtn", UI("Confirm", pool.gameObject));
+            OnClick(ok.gameObject, ok.Clicking);
         }
     }
 }
