@@ -46,6 +46,7 @@ public class SpellBookTests
         Play.Do("click MinusBtn", "click ConfirmBtn");
         Assert.Equal("ChoosingMagic", Play.Scene);
         Play.Do("click AddBtn", "click ConfirmBtn");
+        Assert.Equal("Adventure", Play.Scene);
         Assert.Equal(Enumerable.Repeat((int)CardNames.Fireball, 20),
             System.Text.Json.Nodes.JsonNode.Parse(Play.Save)["PlayerDeck"].AsArray().Select(n => (int)n));
     }
@@ -102,7 +103,7 @@ public class SpellBookTests
         Play.Boot();
         Play.Do("click StartBtn", "click ManaBurstBtn");
         Assert.Equal("ManaBurstSelected", Play.Find("ManaBurstBtn").GetComponent<Image>().sprite.name);
-        Assert.Equal("10", Play.Find("Mana").transform.Find("Text").GetComponent<TMPro.TextMeshProUGUI>().text);
+        Assert.Equal("10", Play.Text("Mana/Text"));
         Assert.Equal("Targeted enemy take <color=red>7</color> damages.", Play.Text("Description"));
         Assert.Equal("CardBackgroundBursted", Play.Find("Background").GetComponent<Image>().sprite.name);
         Play.Do("click Firewall");
