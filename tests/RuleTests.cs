@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
-using UnityEngine.Events;
+using UnityEngine.UI;
 using Xunit;
 
 public class RuleTests
@@ -69,21 +69,16 @@ public class RuleTests
         Engine.Reset();
         EventManager.Initialize();
         List<string> heard = new List<string>();
-        Player first = new GameObject("first").AddComponent<Player>();
-        EventManager.AddPlayerDeadListeners(p => heard.Add("early " + p.name));
-        EventManager.AddPlayerDeadInvokers(first);
-        Player second = new GameObject("second").AddComponent<Player>();
-        EventManager.AddPlayerDeadInvokers(second);
-        EventManager.RemovePlayerDeadInvoker(second);
-        EventManager.AddPlayerDeadListeners(p => heard.Add("late " + p.name));
+        EventManager.AddManaBurstedListeners(bursted => heard.Add("early " + bursted));
+        ManaBurstBtn first = new GameObject("first", typeof(Image), typeof(ManaBurstBtn)).GetComponent<ManaBurstBtn>();
+        ManaBurstBtn second = new GameObject("second", typeof(Image), typeof(ManaBurstBtn)).GetComponent<ManaBurstBtn>();
+        Engine.Frame();
+        EventManager.RemoveManaBurstedInvoker(second);
+        EventManager.AddManaBurstedListeners(bursted => heard.Add("late " + bursted));
 
-        UnityEvent<Player> firstEvent = (UnityEvent<Player>)typeof(Player).GetField("playerDeadEvent",
-            System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(first);
-        firstEvent.Invoke(first);
-        UnityEvent<Player> secondEvent = (UnityEvent<Player>)typeof(Player).GetField("playerDeadEvent",
-            System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(second);
-        secondEvent.Invoke(second);
-        Assert.Equal(new[] { "early first", "late first", "early second" }, heard);
+        first.ChangingSelected();
+        second.ChangingSelected();
+        Assert.Equal(new[] { "early True", "late True", "early True" }, heard);
     }
 
     [Fact]
