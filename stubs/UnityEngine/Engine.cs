@@ -122,7 +122,12 @@ namespace UnityEngine
                 awakeQueue.AddRange(waiting);
                 return;
             }
-            foreach (Component component in waiting)
+            Awaken(waiting);
+        }
+
+        private static void Awaken(List<Component> components)
+        {
+            foreach (Component component in components)
             {
                 if (!component.awoken && Object.Alive(component) && component.gameObject.activeInHierarchy)
                 {
@@ -145,14 +150,7 @@ namespace UnityEngine
             }
             List<Component> queued = awakeQueue.ToList();
             awakeQueue.Clear();
-            foreach (Component component in queued)
-            {
-                if (!component.awoken && Object.Alive(component) && component.gameObject.activeInHierarchy)
-                {
-                    component.awoken = true;
-                    Call(component, "Awake");
-                }
-            }
+            Awaken(queued);
         }
 
         /// <summary>Marks every object first, then calls OnDestroy, so events already skip them all.</summary>
