@@ -64,7 +64,7 @@ namespace Example
             SoundButton(canvas);
             InstructionBtn(canvas);
         }
-    
+
         private static GameObject Card(CardNames spell) => Resources.Load<GameObject>("Prefabs/SpellCard/Fire/" + spell);
 
         private static ManaSlot ManaSlot(GameObject canvas)
@@ -116,7 +116,7 @@ namespace Example
             UI("Background", tooltip.gameObject);
             ((RectTransform)Text("Text", tooltip.gameObject, "").transform).sizeDelta = new Vector2(200, 20);
         }
-    
+
         private static LevelLoader.LoaderWithAnimator Transition(string name, GameObject loader, params Type[] components)
         {
             GameObject go = UI(name, loader, components);
@@ -166,7 +166,7 @@ namespace Example
             Clickable("CloseBtn", story.gameObject, story.CloseThePopup);
             SoundButton(canvas);
         }
-    
+
         private static void Battle()
         {
             GameObject canvas = Common(AudioClipName.Battle);
@@ -204,7 +204,7 @@ namespace Example
             new GameObject("DeleteData", typeof(DeleteData));
             Text("Text", canvas, "The dragon is slain and the dungeon is cleared: you win!");
         }
-    
+
         private static void Event()
         {
             Common(AudioClipName.SomethingHappen);
