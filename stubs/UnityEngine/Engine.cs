@@ -80,7 +80,8 @@ namespace UnityEngine
 
         internal static IEnumerable<GameObject> LiveObjects() => roots.ToList().SelectMany(Hierarchy).Where(Object.Alive);
 
-        internal static IEnumerable<GameObject> Hierarchy(GameObject root) =>
+        /// <summary>The object and everything under it, inactive ones too.</summary>
+        public static IEnumerable<GameObject> Hierarchy(GameObject root) =>
             new[] { root }.Concat(root.transform.children.SelectMany(c => Hierarchy(c.gameObject)));
 
         internal static void Call(Component component, string name)
@@ -228,10 +229,7 @@ namespace UnityEngine
             }
             if (!(parent is null)) clone.transform.SetParent(parent, false);
             if (placed) clone.transform.position = position;
-            foreach (Component component in Hierarchy(clone).SelectMany(g => g.components))
-            {
-                if (!clone.IsAsset) live.Add(component);
-            }
+            if (!clone.IsAsset) live.AddRange(Hierarchy(clone).SelectMany(g => g.components));
             AwakeActive(clone);
             return clone;
         }
