@@ -5,9 +5,7 @@ using Xunit;
 
 public class AdventureTests
 {
-    private static string[] PathCards() =>
-        Enumerable.Range(0, Play.Find("AdvantageCards").transform.childCount)
-            .Select(i => Play.Find("AdvantageCards").transform.GetChild(i).name).ToArray();
+    private static string[] PathCards() => Play.Children("AdvantageCards").Select(c => c.name).ToArray();
 
     [Fact]
     public void PickingAPathCardAdvancesTheStageAndLoadsItsScene()

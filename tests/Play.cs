@@ -58,8 +58,14 @@ public static class Play
 
     public static GameObject[] Enemies => GameObject.FindGameObjectsWithTag("Enemies");
 
-    public static GameObject[] Hand => Enumerable.Range(0, Find("HandSlot").transform.childCount)
-        .Select(i => Find("HandSlot").transform.GetChild(i).gameObject).ToArray();
+    public static GameObject[] Hand => Children("HandSlot");
+
+    /// <summary>The children of an object named by its name, in their order.</summary>
+    public static GameObject[] Children(string name)
+    {
+        Transform parent = Find(name).transform;
+        return Enumerable.Range(0, parent.childCount).Select(i => parent.GetChild(i).gameObject).ToArray();
+    }
 
     public static string Life(GameObject enemy) => enemy.transform.Find("Life").GetComponent<TextMeshProUGUI>().text;
 

@@ -6,8 +6,7 @@ using Xunit;
 public class SpellBookTests
 {
     private static int SlotsShowing(string sprite) =>
-        Enumerable.Range(0, Play.Find("SelectedSlot").transform.childCount)
-            .Select(i => Play.Find("SelectedSlot").transform.GetChild(i).GetComponent<Image>())
+        Play.Children("SelectedSlot").Select(c => c.GetComponent<Image>())
             .Count(image => image != null && image.sprite != null && image.sprite.name == sprite);
 
     private static void FireballDeck()
