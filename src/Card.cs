@@ -80,7 +80,7 @@ public class Card : DragDrop
         orignalDamage = scriptableCard.damage + player.CurrentMp;
         spellAttribute = scriptableCard.spellAttribute;
         targetedEnemy = scriptableCard.targetedEnemy;
-        cardType = scriptableCard.cardType;
+        cardType = new List<CardType>(scriptableCard.cardType);
         burstedCost = scriptableCard.burstedCost;
         debuff = scriptableCard.debuffList;
         buff = scriptableCard.buffList;
@@ -165,7 +165,7 @@ public class Card : DragDrop
     }
 
     /// <summary>
-    /// The debuff and buff invokers registered in Start are not removed here.
+    /// Removes the card from every invoker list it joined in Start.
     /// </summary>
     private void OnDestroy()
     {
@@ -174,6 +174,9 @@ public class Card : DragDrop
         EventManager.RemoveAttackTargetedEnemyInvoker(this);
         EventManager.RemoveAttackAllEnemiesInvoker(this);
         EventManager.RemoveCardGeneratedInvoker(this);
+        EventManager.RemoveDebuffTargetedEnemyInvoker(this);
+        EventManager.RemoveDebuffAllEnemiesInvoker(this);
+        EventManager.RemoveBuffSelfInvoker(this);
     }
 
     /// <summary>
@@ -334,7 +337,7 @@ public class Card : DragDrop
     }
 
     /// <summary>
-    /// This changes the card's type list in place; that list came from the shared asset.
+    /// This changes the card's own copy of the type list, so the asset and other cards keep theirs.
     /// </summary>
     private void ManaBurstedAddDamage(bool isBursted, float damage)
     {
@@ -343,10 +346,9 @@ public class Card : DragDrop
             cardType.Add(CardType.Attack);
             this.damage = (int)damage;
         }
-        else
+        else if (!isBursted)
         {
-            // Also runs when the card is bursted and already has Attack, which removes Attack and
-            // restores the original damage.
+            // Only unbursting removes Attack and restores the original damage.
             cardType.Remove(CardType.Attack);
             this.damage = orignalDamage;
         }

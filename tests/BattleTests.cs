@@ -138,6 +138,10 @@ public class BattleTests
         GameObject enemy = Play.Enemies[0];
         int hp = Play.Hp(enemy);
         Assert.Equal("All enemies gain <color=red>Burn</color>(2 / 3).", Play.Description(Play.Hand[0]));
+        Play.Do("click ManaBurstBtn");
+        Assert.All(Play.Hand, c => Assert.Equal("All enemies take <color=red>5</color> damages and gain <color=red>Burn</color>(2 / 3).", Play.Description(c)));
+        Assert.Equal(new[] { CardType.Debuff }, SpellDatabase.GetScriptableCard(CardNames.Firewall).cardType);
+        Play.Do("click ManaBurstBtn");
         Play.Cast(Play.Hand[0], enemy);
         Assert.Equal(hp, Play.Hp(enemy));
         Play.Cast(Play.Hand[0], enemy);
