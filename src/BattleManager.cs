@@ -275,7 +275,9 @@ public class BattleManager : MonoBehaviour
     /// <param name="round">ラウンド</param>
     private void BuffPlayer(BuffList buff, float values, int round)
     {
-        // A buff of a type already held is ignored, so its value and rounds are not refreshed.
+        // Expired buffs are dropped; a buff of a type still held is ignored, so its value and
+        // rounds are not refreshed.
+        buffWithValueRoundsList.RemoveAll(b => b.Round <= 0);
         foreach (BuffWithValueRound b in buffWithValueRoundsList)
         {
             if(b.Buff.Equals(buff))
@@ -296,8 +298,8 @@ public class BattleManager : MonoBehaviour
                     BurnReflection burnReflection = hand.AddComponent<BurnReflection>();
                     burnReflection.SetInitial(values, round);
 
-                    // Keeps the first component as the source of values and rounds for cards drawn
-                    // later.
+                    // Keeps the first component; cards drawn later take their values and rounds
+                    // from the buff entry.
                     if (burnReflectionInstance == null) //一回だけ宣言する
                     {
                         burnReflectionInstance = burnReflection;
@@ -461,12 +463,12 @@ public class BattleManager : MonoBehaviour
         {
             if (buff.Buff == BuffList.BurnReflection)
             {
-                // The card gets the buff only while rounds remain, copying the stored instance's
-                // values and rounds, not this entry's.
-                if (buff.Round > 0)
+                // A fire card gets the buff only while rounds remain, with this entry's values and
+                // rounds.
+                if (buff.Round > 0 && card.GetComponent<Card>().Attribute == SpellAttribute.fire)
                 {
                     BurnReflection burnReflection = card.AddComponent<BurnReflection>();
-                    burnReflection.SetInitial(burnReflectionInstance.Values, burnReflectionInstance.Round);
+                    burnReflection.SetInitial(buff.Values, buff.Round);
                     
                     Debug.Log(buff.Round);
                     playerBuffArea.BurnReflectioning(true); //残りのバフを見せる

@@ -34,7 +34,8 @@ public class BuffWithValueRound
     /// </summary>
     public void OneRoundPass()
     {
-        // No lower bound, so Round can go below zero and the buff entry stays in the list.
+        // No lower bound, so Round can go below zero; BattleManager drops the entry when the next
+        // buff is applied.
         round--;
     }
 

@@ -167,6 +167,10 @@ public class BattleTests
             c => Assert.Equal("Targeted enemy take <color=red>10</color> damages.", Play.Description(c)));
         Play.Cast(First(CardNames.Fireball), enemy);
         Assert.Equal(hp - 10, Play.Hp(enemy));
+        Play.Cast(First(CardNames.BreathOfSalamander), enemy);
+        Assert.Equal("Transparent", Play.Find("Buff0").GetComponent<Image>().sprite.name);
+        Play.Cast(First(CardNames.BreathOfSalamander), enemy);
+        Assert.Equal("BurnReflection", Play.Find("Buff0").GetComponent<Image>().sprite.name);
     }
 
     [Fact]
