@@ -13,7 +13,7 @@ public class GameData
     public int CurrectFloor;
     public int CurrectStage;
     public List<CardNames> PlayerDeck;
-    public List<ScriptableCard> UnlockedCards;
+    public List<CardNames> UnlockedCardNames;
     public List<AdvCardType> currectAdvCard;
     /// <summary>
     /// 給新檔案建立初始數值
@@ -28,7 +28,7 @@ public class GameData
         CurrectFloor = 1;
         CurrectStage = 1;
         PlayerDeck = new List<CardNames>();
-        UnlockedCards = new List<ScriptableCard>();
+        UnlockedCardNames = new List<CardNames>();
         currectAdvCard = new List<AdvCardType>();
     }
 }

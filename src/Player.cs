@@ -274,9 +274,9 @@ public class Player : Characters, IDataPersistence
         currectFloor = data.CurrectFloor;
         currectStage = data.CurrectStage;
         deck = new Deck(data.PlayerDeck);
-        // The unlocked and adventure card lists are assigned straight from data without a copy, so
-        // the player and gameData hold the same list objects.
-        unlockedCards = data.UnlockedCards;
+        // The unlocked spells are saved by name and looked up again; the adventure card list is
+        // assigned straight from data without a copy, so the player and gameData share it.
+        unlockedCards = data.UnlockedCardNames.ConvertAll(SpellDatabase.GetScriptableCard);
         currectAdvCard = data.currectAdvCard;
     }
 
@@ -288,9 +288,10 @@ public class Player : Characters, IDataPersistence
         data.DeckCost = deckCost;
         data.CurrectFloor = currectFloor;
         data.CurrectStage = currectStage;
-        // Lists are handed over by reference, so the player and gameData share them after saving.
+        // The deck and adventure lists are handed over by reference, so the player and gameData
+        // share them after saving; unlocked spells are saved by name.
         data.PlayerDeck = deck.Cards;
-        data.UnlockedCards = unlockedCards;
+        data.UnlockedCardNames = unlockedCards.ConvertAll(card => card.cardName);
         data.currectAdvCard = currectAdvCard;
     }
 }

@@ -48,6 +48,8 @@ public class SpellBookTests
         Assert.Equal("Adventure", Play.Scene);
         Assert.Equal(Enumerable.Repeat((int)CardNames.Fireball, 20),
             System.Text.Json.Nodes.JsonNode.Parse(Play.Save)["PlayerDeck"].AsArray().Select(n => (int)n));
+        Assert.Equal(new[] { (int)CardNames.Fireball },
+            System.Text.Json.Nodes.JsonNode.Parse(Play.Save)["UnlockedCardNames"].AsArray().Select(n => (int)n));
     }
 
     [Fact]
