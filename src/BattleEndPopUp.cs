@@ -33,9 +33,9 @@ public class BattleEndPopUp : MonoBehaviour
     {
         foreach(string text in items)
         {
-            // Each item replaces the previous text, so only the last one shows; an empty list
-            // leaves the text unchanged.
-            itemListText.text = text;
+            // Each item goes on its own line after the ones before; an empty list leaves the text
+            // unchanged.
+            itemListText.text += text + "\n";
         }
     }
 
