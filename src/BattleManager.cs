@@ -109,11 +109,6 @@ public class BattleManager : MonoBehaviour
     [SerializeField] private PlayerBuffArea playerBuffArea;
 
     /// <summary>
-    /// burnReflection複写禁止
-    /// </summary>
-    private BurnReflection burnReflectionInstance;
-    
-    /// <summary>
     /// プレイヤーのHPはゼロかどうか
     /// </summary>
     private bool playerDead;
@@ -297,13 +292,6 @@ public class BattleManager : MonoBehaviour
                 {
                     BurnReflection burnReflection = hand.AddComponent<BurnReflection>();
                     burnReflection.SetInitial(values, round);
-
-                    // Keeps the first component; cards drawn later take their values and rounds
-                    // from the buff entry.
-                    if (burnReflectionInstance == null) //一回だけ宣言する
-                    {
-                        burnReflectionInstance = burnReflection;
-                    }
                 }
             }
         }
