@@ -46,10 +46,9 @@ public class SpellBookTests
         Assert.Equal("ChoosingMagic", Play.Scene);
         Play.Do("click AddBtn", "click ConfirmBtn");
         Assert.Equal("Adventure", Play.Scene);
-        Assert.Equal(Enumerable.Repeat((int)CardNames.Fireball, 20),
-            System.Text.Json.Nodes.JsonNode.Parse(Play.Save)["PlayerDeck"].AsArray().Select(n => (int)n));
-        Assert.Equal(new[] { (int)CardNames.Fireball },
-            System.Text.Json.Nodes.JsonNode.Parse(Play.Save)["UnlockedCardNames"].AsArray().Select(n => (int)n));
+        System.Text.Json.Nodes.JsonNode save = System.Text.Json.Nodes.JsonNode.Parse(Play.Save);
+        Assert.Equal(Enumerable.Repeat((int)CardNames.Fireball, 20), save["PlayerDeck"].AsArray().Select(n => (int)n));
+        Assert.Equal(new[] { (int)CardNames.Fireball }, save["UnlockedCardNames"].AsArray().Select(n => (int)n));
     }
 
     [Fact]
