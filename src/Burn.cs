@@ -24,7 +24,7 @@ public class Burn : MonoBehaviour
     /// </summary>
     /// <param name="round">何ラウンドバネバ状態続き</param>
     /// <param name="damage">一回ダメージ</param>
-    public void SetIniital(int round, int damage)
+    public void SetInitial(int round, int damage)
     {
         this.round = round;
         this.damage = damage;

@@ -109,7 +109,7 @@ public class Card : DragDrop
         EventManager.AddCardDropOnWrongPlaceInvokers(this);
         EventManager.AddAttackTargetedEnemyInvokers(this);
         EventManager.AddAttackAllEnemiesInvokers(this);
-        EventManager.AddDebuffkTargetedEnemyInvokers(this);
+        EventManager.AddDebuffTargetedEnemyInvokers(this);
         EventManager.AddDebuffAllEnemiesInvokers(this);
         EventManager.AddCardGeneratedInvokers(this);
         EventManager.AddBuffSelfInvokers(this);

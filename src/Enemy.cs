@@ -270,7 +270,7 @@ public class Enemy : Characters, IDropHandler
            switch (debuff)
             {
                 case DebuffList.Burn:
-               this.gameObject.AddComponent<Burn>().SetIniital(debuffRound, (int)debuffValues);
+               this.gameObject.AddComponent<Burn>().SetInitial(debuffRound, (int)debuffValues);
                break;
             }
         }

@@ -357,7 +357,7 @@ public static class EventManager
     /// <summary>
     /// The method name keeps its spelling; callers must use it as written.
     /// </summary>
-    public static void AddDebuffkTargetedEnemyInvokers(Card invoker)
+    public static void AddDebuffTargetedEnemyInvokers(Card invoker)
     {
         debuffTargetedEnemyInvokers.Add(invoker);
         foreach (UnityAction<GameObject, DebuffList, float, int> listener in debuffTargetedEnemyListeners)
