@@ -202,13 +202,13 @@ public class BattleManager : MonoBehaviour
     /// </summary>
     private void InitialEnemyPosition()
     {
-        float xPosition = 32.0f;
+        float yPosition = 32.0f;
 
         enemiesPosition = new Vector3[maxEnemiesNum];
-        // The second component is the height; all three slots share it and only x changes.
-        enemiesPosition[0] = new Vector3(0.0f, xPosition);
-        enemiesPosition[1] = new Vector3(-150.0f, xPosition);
-        enemiesPosition[2] = new Vector3(150.0f, xPosition);
+        // All three slots share the height; only x changes.
+        enemiesPosition[0] = new Vector3(0.0f, yPosition);
+        enemiesPosition[1] = new Vector3(-150.0f, yPosition);
+        enemiesPosition[2] = new Vector3(150.0f, yPosition);
     }
 
     /// <summary>
