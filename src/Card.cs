@@ -187,7 +187,7 @@ public class Card : DragDrop
     {
         foreach (CardType cardType in this.cardType)
         {
-            switch ((cardType))
+            switch (cardType)
             {
                 case CardType.Attack:
                     Attacking(gameOb);
@@ -496,7 +496,7 @@ public class Card : DragDrop
     
     public int Damage
     {
-        get { return ((int)damage); }
+        get { return (int)damage; }
     }
 
     public CardNames CardName

@@ -56,7 +56,7 @@ public class Enemy : Characters, IDropHandler
         attackTurnLeftText = transform.Find("AttackTurnImage/AttackTurnLeft").GetComponent<TextMeshProUGUI>();
         AttackValueText  = transform.Find("AttackValueImage/AttackValueText").GetComponent<TextMeshProUGUI>();
 
-        AttackValueText.text = (currentMP).ToString();
+        AttackValueText.text = currentMP.ToString();
         lifeText.text = currentHP.ToString() + "/" +  MaxHP;
 
         attackCountDown = attackPerRound;

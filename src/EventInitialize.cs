@@ -36,7 +36,7 @@ public class EventInitialize : MonoBehaviour
     }
     private void OnPlayerDead()
     {
-        GameObject obj = Instantiate(Resources.Load<GameObject>("Prefabs/LossPopUp"), canvas.transform);
+        Instantiate(Resources.Load<GameObject>("Prefabs/LossPopUp"), canvas.transform);
         // Slows the game rather than pausing it; the time scale stays at this value until other
         // code changes it.
         Time.timeScale = 0.4f;

@@ -76,7 +76,7 @@ public class SelectedSlot : MonoBehaviour
     {
         // Integer maths; at DeckCost 10 this gives 1*100 + 0 = 100 mana, at 15 it gives 2*100 + 50
         // = 250.
-        manaUsedForAddLimit = (int) ((player.DeckCost - 5) / 5) * 100 + (player.DeckCost - 10) * 10;
+        manaUsedForAddLimit = (player.DeckCost - 5) / 5 * 100 + (player.DeckCost - 10) * 10;
     }
 
     /// <summary>
