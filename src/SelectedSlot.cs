@@ -90,7 +90,7 @@ public class SelectedSlot : MonoBehaviour
         {
             // A card is added only if fewer than 20 are chosen and its cost still fits under the
             // limit; duplicates are allowed.
-            if (scriptableCards.Count < 20 && spentDeckCost + card.cost <= player.DeckCost)
+            if (scriptableCards.Count < ConfigurationUtils.NumOfCardInDeck && spentDeckCost + card.cost <= player.DeckCost)
             {
                 scriptableCards.Add(card);
                 spentDeckCost += card.cost;
@@ -141,7 +141,7 @@ public class SelectedSlot : MonoBehaviour
     public void ConfirmBtnClick()
     {
         // A deck is saved only when exactly 20 cards are chosen and the cost fits the limit.
-        if (scriptableCards.Count == 20 && spentDeckCost <= player.DeckCost)
+        if (scriptableCards.Count == ConfigurationUtils.NumOfCardInDeck && spentDeckCost <= player.DeckCost)
         {
             player.SetDeck(scriptableCards);
             // Objects are collected again before saving so a player created after the manager's
