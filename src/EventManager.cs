@@ -354,9 +354,6 @@ public static class EventManager
     }
 
 
-    /// <summary>
-    /// The method name keeps its spelling; callers must use it as written.
-    /// </summary>
     public static void AddDebuffTargetedEnemyInvokers(Card invoker)
     {
         debuffTargetedEnemyInvokers.Add(invoker);
